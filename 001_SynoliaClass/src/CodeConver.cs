@@ -103,7 +103,7 @@ namespace Synolia.Class
                     else
                         strTarget += target.GetString(tmpCode);
                 }
-                else strTarget += target.GetString(tmpCode);
+                else strTarget += target.GetString(tmpCode, 0, tmpCode[1] == 0 ? 1 : 2);
             }
             return strTarget;
         }
@@ -143,7 +143,7 @@ namespace Synolia.Class
                     else
                         strTarget += source.GetString(tmpCode);
                 }
-                else strTarget += source.GetString(tmpCode);
+                else strTarget += source.GetString(tmpCode, 0, tmpCode[1] == 0 ? 1 : 2);
             }
             return strTarget;
         }
