@@ -1,12 +1,11 @@
 using System;
-using System.Configuration;
 using System.Data;
 using Synolia.Class;
 using Xunit;
 
 public class SQLAccessTest
 {
-	private SQLAccess m_access = new SQLAccess(ConfigurationManager.ConnectionStrings["Synolia"].ConnectionString);
+	private SQLAccess m_access = new SQLAccess(Site.ConnectionString);
 
 	[Fact]
 	public void ExecuteSqlThenQuery()
