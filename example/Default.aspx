@@ -1,7 +1,7 @@
 <%@ Page Language="C#" %>
 <%@ Register TagPrefix="syn" Namespace="Synolia.Control" Assembly="Synolia.Control" %>
 <html>
-<head><title>Synolia.Control 示例</title></head>
+<head><meta charset="utf-8"><title>Synolia.Control 示例</title></head>
 <body>
 	<p><a href="Default.aspx">首页</a> |
 	<syn:NavigationMenu id="menu" runat="server" ClassID="0" Follow="true" Type="0" /></p>
