@@ -11,16 +11,13 @@ namespace Synolia.Class
 	public class OLEAccess:DBAccess
 	{
 		/// <summary>
-		/// Opened once in the constructor and reused by every call. Fill leaves an already open
-		/// connection open.
+		/// Made once in the constructor and reused by every call. Fill opens the closed connection
+		/// and closes it again; ExecuteSql opens it and closes it in finally.
 		/// </summary>
 		private OleDbConnection m_connect=null;
 		public OLEAccess( string strConnect )
 		{
-			// If the connection cannot be opened, the constructor fails with the provider's own
-			// exception.
 			m_connect=new OleDbConnection(strConnect);
-			m_connect.Open();
 		}
 		~OLEAccess()
 		{
@@ -74,12 +71,17 @@ namespace Synolia.Class
 			// its errors reach the caller unchanged.
 			try 
 			{
+				m_connect.Open();
 				OleDbCommand command=new OleDbCommand(strSql,m_connect);
 				command.ExecuteNonQuery();
 			}
 			catch(System.Data.SqlClient.SqlException ex)
 			{
 				throw new Exception(ex.Message);
+			}
+			finally
+			{
+				m_connect.Close();
 			}
 		}
 

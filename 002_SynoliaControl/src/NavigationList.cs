@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Web.UI;
 using System.Data;
+using System.Text.RegularExpressions;
 using Synolia.Class;
 
 namespace Synolia.Control{
@@ -157,18 +158,18 @@ namespace Synolia.Control{
 				if(link == "")
 					link = string.Format("?mms={0}&ClassID={1}&SubID={2}&ID={3}",System.Web.HttpUtility.HtmlAttributeEncode(mms),ClassID,dt.Rows[i]["ClassID"].ToString(),dt.Rows[i]["ID"].ToString());
 				Title = dt.Rows[i]["Title"].ToString();
-				ActDatetime = dt.Rows[i]["ActDatetime"].ToString().Substring(0,10);
+				ActDatetime = string.Format("{0:yyyy-MM-dd}",dt.Rows[i]["ActDatetime"]);
 				Introduction = dt.Rows[i]["Introduction"].ToString();
 				Photo = dt.Rows[i]["Photo"].ToString();
 				if(Photo=="") Photo="none.jpg";
 				if(Length>0 && Title.Length>Length) Title = Title.Substring(0,Length)+"...";
-				tag= Template.ToLower();
-				tag=tag.Replace("#class#",ClassName);
-				tag=tag.Replace("#link#",link);
-				tag=tag.Replace("#title#",Title);
-				tag=tag.Replace("#actdatetime#",ActDatetime);
-				tag=tag.Replace("#introduction#",Introduction);
-				tag=tag.Replace("#photo#",Photo);
+				tag= Template;
+				tag=Regex.Replace(tag,"#class#",m=>ClassName,RegexOptions.IgnoreCase);
+				tag=Regex.Replace(tag,"#link#",m=>link,RegexOptions.IgnoreCase);
+				tag=Regex.Replace(tag,"#title#",m=>Title,RegexOptions.IgnoreCase);
+				tag=Regex.Replace(tag,"#actdatetime#",m=>ActDatetime,RegexOptions.IgnoreCase);
+				tag=Regex.Replace(tag,"#introduction#",m=>Introduction,RegexOptions.IgnoreCase);
+				tag=Regex.Replace(tag,"#photo#",m=>Photo,RegexOptions.IgnoreCase);
 				Class+=string.Format("<td>{0}</td>",tag);
 
 			}

@@ -129,14 +129,18 @@ class Program
 		return output.ToArray();
 	}
 
-	// COLMETADATA with every column as NVARCHAR(MAX), then a ROW token a row, then DONE with the count.
+	// COLMETADATA with each column declared datetime as DATETIMN and every other one as NVARCHAR(MAX),
+	// then a ROW token a row, then DONE with the count.
 	static void WriteRows(BinaryWriter w, SqliteDataReader reader)
 	{
+		bool[] bDate = new bool[reader.FieldCount];
 		w.Write((byte)0x81);
 		w.Write((ushort)reader.FieldCount);
 		for (int i = 0; i < reader.FieldCount; i++)
 		{
-			w.Write(new byte[] { 0, 0, 0, 0, 1, 0, 0xE7, 0xFF, 0xFF, 0x09, 0x04, 0xD0, 0x00, 0x34 });
+			bDate[i] = string.Equals(reader.GetDataTypeName(i), "datetime", StringComparison.OrdinalIgnoreCase);
+			w.Write(bDate[i] ? new byte[] { 0, 0, 0, 0, 1, 0, 0x6F, 8 }
+				: new byte[] { 0, 0, 0, 0, 1, 0, 0xE7, 0xFF, 0xFF, 0x09, 0x04, 0xD0, 0x00, 0x34 });
 			BVarChar(w, reader.GetName(i));
 		}
 		int iRows = 0;
@@ -147,7 +151,17 @@ class Program
 			{
 				if (reader.IsDBNull(i))
 				{
-					w.Write(ulong.MaxValue);
+					if (bDate[i]) w.Write((byte)0);
+					else w.Write(ulong.MaxValue);
+					continue;
+				}
+				if (bDate[i])
+				{
+					// Days since 1900-01-01, then the time of day in 1/300 seconds.
+					DateTime time = reader.GetDateTime(i);
+					w.Write((byte)8);
+					w.Write((time.Date - new DateTime(1900, 1, 1)).Days);
+					w.Write((uint)Math.Round(time.TimeOfDay.TotalMilliseconds * 0.3));
 					continue;
 				}
 				byte[] value = Encoding.Unicode.GetBytes(reader.GetString(i));
