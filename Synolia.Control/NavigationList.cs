@@ -111,7 +111,7 @@ namespace Synolia.Control{
 			string ActDatetime="";
 			string Introduction="";
 			string Photo="";
-			string Class="";
+			string rows="";
 			string tag="";
 			string SubID="0";
 			long number;
@@ -120,7 +120,7 @@ namespace Synolia.Control{
 			SubID = ClassID;
 			if(this.Follow&&System.Web.HttpContext.Current.Request["mms"]!=null&&System.Web.HttpContext.Current.Request["SubID"]!=null)
 				//跟随指定的将显示文章的详细内容SubID就是文章的ID
-				SubID = System.Web.HttpContext.Current.Request["SubID"].ToString();
+				SubID = System.Web.HttpContext.Current.Request["SubID"];
 			if(!long.TryParse(SubID,out number)) SubID = ClassID;
 
 			sql = string.Format("select * from T_Class where ID={0}",SubID);
@@ -128,7 +128,7 @@ namespace Synolia.Control{
 			if(da.ExecuteSqlReturnOne(sql,"ArticleDetail")!="")
 				mms = da.ExecuteSqlReturnOne(sql,"ArticleDetail");
 			else if(MMS == ""&&System.Web.HttpContext.Current.Request["mms"]!=null)
-				mms = System.Web.HttpContext.Current.Request["mms"].ToString()+"_detail";
+				mms = System.Web.HttpContext.Current.Request["mms"]+"_detail";
 			else 
 				mms = MMS ;
 			#endregion
@@ -149,10 +149,10 @@ namespace Synolia.Control{
 			if(param!="") sql+=" and "+param;
 			sql+=" order by a.OrderNumber desc, a.ActDatetime desc";
 			DataTable dt = da.CreateDataTable(sql);
-			Class ="<tr><td></td>";
+			rows ="<tr><td></td>";
 			for(int i =0;i<dt.Rows.Count;i++)
 			{
-				if(i%Col==0) Class+="</tr><tr>";
+				if(i%Col==0) rows+="</tr><tr>";
 				ClassName = string.Format("<a href='?mms={0}&ClassID={1}'>{2}</a>","Page^Search",dt.Rows[i]["ClassID"].ToString(),dt.Rows[i]["ClassName"].ToString());
 				link = dt.Rows[i]["Link"].ToString();
 				if(link == "")
@@ -170,11 +170,11 @@ namespace Synolia.Control{
 				tag=Regex.Replace(tag,"#actdatetime#",m=>ActDatetime,RegexOptions.IgnoreCase);
 				tag=Regex.Replace(tag,"#introduction#",m=>Introduction,RegexOptions.IgnoreCase);
 				tag=Regex.Replace(tag,"#photo#",m=>Photo,RegexOptions.IgnoreCase);
-				Class+=string.Format("<td>{0}</td>",tag);
+				rows+=string.Format("<td>{0}</td>",tag);
 
 			}
-			Class+="</tr>";
-			Text = string.Format("<table width='100%' border=0 cellpadding=0 cellspacing=0>{0}</table>",Class);
+			rows+="</tr>";
+			Text = string.Format("<table width='100%' border=0 cellpadding=0 cellspacing=0>{0}</table>",rows);
 		
 		}
 		#endregion

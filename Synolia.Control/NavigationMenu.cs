@@ -74,7 +74,7 @@ namespace Synolia.Control{
 			}
 		
 			string sql="";
-			string temp="";
+			string currentID="";
 			string mms="";
 			string SubID="0";
 			string ClassName="";
@@ -84,22 +84,22 @@ namespace Synolia.Control{
 			string tmpmenu="";
 			long number;
 			DataAccess da = new DataAccess();
-			SubID = ClassID.ToString();
+			SubID = ClassID;
 			if(Follow&&object.Equals(System.Web.HttpContext.Current.Request["ClassID"],"0")&&System.Web.HttpContext.Current.Request["SubID"]!=null)
-				SubID = System.Web.HttpContext.Current.Request["SubID"].ToString();
+				SubID = System.Web.HttpContext.Current.Request["SubID"];
 			else if(Follow&&System.Web.HttpContext.Current.Request["ClassID"]!=null)
-				SubID = System.Web.HttpContext.Current.Request["ClassID"].ToString();
+				SubID = System.Web.HttpContext.Current.Request["ClassID"];
 			if(!long.TryParse(SubID,out number)) SubID = ClassID;
 			sql=string.Format("select top {0} * from T_Class where Display='1' and ParentID={1} order by OrderNumber",Count,SubID);
 			DataTable dt =	da.CreateDataTable(sql);
 			if(MMS == ""&&System.Web.HttpContext.Current.Request["mms"]!=null)
 			{
-				mms = System.Web.HttpContext.Current.Request["mms"].ToString();
+				mms = System.Web.HttpContext.Current.Request["mms"];
 				mms = mms.ToLower().Replace("_detail","");
 			}
 			else
 				mms = MMS ;
-			if(System.Web.HttpContext.Current.Request["SubID"]!=null)temp = System.Web.HttpContext.Current.Request["SubID"].ToString();
+			if(System.Web.HttpContext.Current.Request["SubID"]!=null)currentID = System.Web.HttpContext.Current.Request["SubID"];
 			if(Type==0)
 				tmpmenu="&nbsp;<a href='{0}' target='{1}'>{2}</a>&nbsp;|";
 			else if(Type==1)
@@ -111,7 +111,7 @@ namespace Synolia.Control{
 				link = dt.Rows[i]["Link"].ToString();
 				ClassName = dt.Rows[i]["Name"].ToString();
 				ParentID = dt.Rows[i]["ParentID"].ToString();
-				if(temp==SubID)
+				if(currentID==SubID)
 					ClassName =string.Format("<font color='#FF0000'>{0}</font>",ClassName);
 				if(link == "")
 				{
